@@ -1,0 +1,5 @@
+public class GameDate
+{
+    public int Gold;
+    public string Name;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class JsonManager
+{
+    private static string TAG = "JsonManager";
+    private static void AddType(string Key)
+    {
+        
+    }
+}

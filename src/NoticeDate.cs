@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class NoticeDate
+{
+    public CountDownTime countDownTime;
+    public string name;
+}

@@ -1,0 +1,10 @@
+public class NoticeDiscount1 : NoticeBasi
+{
+    public override void FailCallBack()
+    {
+    }
+
+    public override void SuccessCallBack()
+    {
+    }
+}
