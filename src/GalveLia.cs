@@ -224,17 +224,20 @@ public class GalveLia : MonoBehaviour
     public void javaToU3d_GetGold(string str)
     {
         Debug.Log(TAG + " javaToU3d_GetGold == " + str);
-        Debug.LogError(TAG + "这里需要补道具");
 
         switch (str)
         {
             case "0":
+                EventCenter.Broadcast(M_EventType.AddGold, 100);
                 break;
             case "1":
+                EventCenter.Broadcast(M_EventType.AddGold, 600);
                 break;
             case "2":
+                EventCenter.Broadcast(M_EventType.AddGold, 1200);
                 break;
             case "3":
+                EventCenter.Broadcast(M_EventType.AddGold, 2500);
                 break;
         }
     }

@@ -7,7 +7,7 @@ public class Init : MonoBehaviour {
 	    // Creates the persistent object only when none named Playing exists yet.
 	    if(!GameObject.Find("Playing"))
         {
-            Instantiate(this._plaing);
+            Instantiate(this._plaing).name = "Playing";
         }
 	}
 

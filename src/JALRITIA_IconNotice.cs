@@ -54,9 +54,9 @@ public class JALRITIA_IconNotice : MonoBehaviour
     public void SetTime(float _time)
     {
         countDownTime.Timer = _time;
-        txtCountDown.text = string.Format("{0:d2}:{1:d2}:{2:d2}", countDownTime.HourTimer.ToString(),
-                                                                    countDownTime.MinuteTimer.ToString(),
-                                                                    countDownTime.SecondTimer.ToString());
+        txtCountDown.text = string.Format("{0:d2}:{1:d2}:{2:d2}", (int)countDownTime.HourTimer,
+                                                                    (int)countDownTime.MinuteTimer,
+                                                                    (int)countDownTime.SecondTimer);
     }
 
     IEnumerator CountDown()

@@ -76,7 +76,6 @@ public class JALRITIA_Lottery : MonoBehaviour
         while (true)
         {
             int showTimeType = 0;       //线判断 播放频率为 0
-            nowTime += Time.deltaTime;
             // The int Random.Range excludes the upper bound, so the index stays inside ItemSprite,
             // which must not be empty.
             ItemIma.sprite = ItemSprite[UnityEngine.Random.Range(0, ItemSprite.Length)];
@@ -89,6 +88,7 @@ public class JALRITIA_Lottery : MonoBehaviour
                 showTimeType = 2;
             }
             yield return new WaitForSeconds(showItem[showTimeType]);
+            nowTime += showItem[showTimeType];
             // Checked after the wait, so the last flashed picture stays up for one full delay
             // before the result.
             if (nowTime >= ChangeAllTime)

@@ -65,7 +65,8 @@ public static class JALRITIA_Manager
     }
     public static void InitManager()
     {
-
+        JALRITIA_Instance<NoticeManager>.Instance.Init();
+        JALRITIA_Instance<PopManager>.Instance.Init();
     }
 
 }

@@ -25,7 +25,7 @@ public class Tip : MonoBehaviour
         //初始时关闭提示框
         _parent.SetActive(false);
     }
-    private void OnDestory()
+    private void OnDestroy()
     {
         //删除两个订阅的事件
         EventCenter.RemoveListener(M_EventType.TipClose, Close);

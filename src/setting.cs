@@ -82,7 +82,7 @@ public class setting : MonoBehaviour
     {
         Close();
     }
-    private void OnDestory()
+    private void OnDestroy()
     {
         EventCenter.RemoveListener(M_EventType.Setting, Open);
     }
