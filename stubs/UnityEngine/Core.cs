@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         I,
         Q
     }
@@ -108,12 +107,6 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        internal readonly byte[] data;
-
-        internal Texture2D(byte[] data)
-        {
-            this.data = data;
-        }
     }
 
     public class Canvas : Behaviour
@@ -168,7 +161,8 @@ namespace UnityEngine
         }
     }
 
-    // Really fetches file:// paths and http(s) addresses; done when the fetch ends.
+    // Really fetches file:// paths and http(s) addresses; done when the fetch ends. The texture of a
+    // fetched picture is a blank one, since nothing is drawn.
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();
@@ -191,7 +185,7 @@ namespace UnityEngine
 
         public Texture2D texture
         {
-            get { return fetch.IsCompletedSuccessfully ? new Texture2D(fetch.Result) : null; }
+            get { return fetch.IsCompletedSuccessfully ? new Texture2D() : null; }
         }
     }
 
