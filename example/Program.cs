@@ -23,8 +23,8 @@ public static class Program
         {
             Run(line);
         }
-        // 关闭游戏时保存存档，如 Unity 所做
-        PlayerPrefs.Save();
+        // 关闭游戏：销毁所有物体并保存存档，如 Unity 所做
+        EngineHost.Quit();
     }
 
     public static void Run(string line)

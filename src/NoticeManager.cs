@@ -172,6 +172,7 @@ public class NoticeManager : JALRITIA_Instance<NoticeManager>
             isShowIconNotice[noticeType] = true;
 
             JALRITIA_IconNotice icon = Instantiate(pfIconNotice, iconNoticePlane.transform).GetComponent<JALRITIA_IconNotice>();
+            icon.type = noticeType;
             icon.Init(pfNotices[noticeType].spNoticeIcon, pfNotices[noticeType].countDownTime);
         }
     }

@@ -108,13 +108,13 @@ public class MenuTests : World
     [Fact]
     public void EquipmentBuysUsesUpgradesAndKeepsItsValues()
     {
-        PlayerPrefs.SetFloat("Gold", 1000);
+        PlayerPrefs.SetFloat("Gold", 2000);
         StartGame();
         Tap("Start");
         Tap("EquipBtn");
         Frame();
         Tap("Scope1Buy");
-        Assert.Equal("500", TextOf("GoldText"));
+        Assert.Equal("1500", TextOf("GoldText"));
         Assert.Null(Find("Scope1Buy"));
         Tap("Scope1Use");
         Assert.Equal("InUse", Find<Image>("Scope1Use").sprite.name);
@@ -123,7 +123,7 @@ public class MenuTests : World
         Assert.Equal("Lv.0", TextOf("TimeLv"));
 
         Tap("TimeUp");
-        Assert.Equal("350", TextOf("GoldText"));
+        Assert.Equal("1350", TextOf("GoldText"));
         Assert.Equal("Lv.1", TextOf("TimeLv"));
         Assert.InRange(float.Parse(TextOf("TimePrice")), 200, 229);
         Tap("WindUp");
@@ -139,6 +139,21 @@ public class MenuTests : World
         Assert.Equal("Lv.1", TextOf("TimeLv"));
         Assert.Equal("Lv.1", TextOf("WindLv"));
         Assert.False(Find<Button>("Scope1Use").interactable);
+
+        // Quitting destroys every object, as Unity does; the next start reads what they saved.
+        Tap("WindUp");
+        Tap("EquipBack");
+        Tap("PlanBack");
+        Tap("MainExit");
+        Frame();
+        EngineHost.Reset();
+        Scenes.Register();
+        StartGame();
+        Tap("Start");
+        Tap("EquipBtn");
+        Frame();
+        Assert.Equal("Lv.2", TextOf("WindLv"));
+        Assert.Equal("Scope1", Find<Image>("UseImage").sprite.name);
     }
 
     [Fact]

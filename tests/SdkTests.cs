@@ -41,11 +41,6 @@ public class SdkTests : World
         Frame();
         Assert.True(GalveLia.Instance.isInit);
 
-        GalveLia.Instance.u3dToJava_exit(null);
-        Frame();
-        Assert.True(Called("u3dToJava_exit"));
-        Assert.True(EngineHost.QuitCalled);
-
         Sdk.SendMessage("javaToU3d_isShowNotice", "1");
         Sdk.SendMessage("javaToU3d_isShowShop", "1");
         Sdk.SendMessage("javaToU3d_isShowAD", "1");
@@ -56,6 +51,12 @@ public class SdkTests : World
         Assert.Equal("1", GalveLia.Instance.isShowAD);
         Assert.False(GalveLia.Instance.isShowLog);
         Assert.Equal(new[] { "a.png", "b.png" }, GalveLia.Instance.ImaUrl);
+
+        Sdk.SendMessage("javaToU3d_isShowNotice", "0");
+        GalveLia.Instance.u3dToJava_exit(null);
+        Frame();
+        Assert.True(Called("u3dToJava_exit"));
+        Assert.True(EngineHost.QuitCalled);
     }
 
     [Fact]
@@ -102,25 +103,27 @@ public class SdkTests : World
         StartSdk();
         Assert.False(JALRITIA_Manager.ShowNotice(0));
         Sdk.SendMessage("javaToU3d_isShowNotice", "1");
-        Assert.True(JALRITIA_Manager.ShowNotice(0));
-        Assert.NotNull(Find("Notice0(Clone)"));
+        Assert.True(JALRITIA_Manager.ShowNotice(1));
+        Assert.NotNull(Find("Notice1(Clone)"));
         Assert.False(JALRITIA_Manager.ShowNotice());
         Frame();
-        Assert.NotNull(Find("Notice0Price"));
+        Assert.NotNull(Find("Notice1Price"));
 
-        Tap("Notice0Close");
+        Tap("Notice1Close");
         Frame();
-        Assert.Null(Find("Notice0(Clone)"));
+        Assert.Null(Find("Notice1(Clone)"));
         Assert.Equal("00:29:59", TextOf("IconCountDown"));
         Wait(1);
         Assert.Equal("00:29:58", TextOf("IconCountDown"));
         Tap("IconNotice(Clone)");
         Frame();
         Assert.Null(Find("IconNotice(Clone)"));
-        Tap("Notice0Buy");
+        Assert.NotNull(Find("Notice1(Clone)"));
+        Assert.DoesNotContain(true, JALRITIA_Instance<NoticeManager>.Instance.isShowIconNotice);
+        Tap("Notice1Buy");
         Wait(0.1f);
-        Assert.True(Called("u3dToJava_msg", "0"));
-        Assert.Null(Find("Notice0(Clone)"));
+        Assert.True(Called("u3dToJava_msg", "1"));
+        Assert.Null(Find("Notice1(Clone)"));
 
         Wait(31);
         Assert.True(JALRITIA_Manager.ShowNotice());
@@ -296,7 +299,8 @@ public class SdkTests : World
         File.WriteAllBytes(Path.Combine(folder, "b.png"), new byte[] { 2 });
         StartSdk();
         GalveLia.Instance.isShowNT = "1";
-        Sdk.SendMessage("javaToU3d_setUrl", new Uri(Path.Combine(folder, "a.png")).AbsoluteUri + "|" + new Uri(Path.Combine(folder, "b.png")).AbsoluteUri);
+        Func<string, string> url = name => new Uri(Path.Combine(folder, name)).AbsoluteUri;
+        Sdk.SendMessage("javaToU3d_setUrl", url("a.png") + "|" + url("missing.png") + "|" + url("b.png"));
         Action banner = () =>
         {
             GameObject go = Scenes.Make<RawImage>("Banner", null).gameObject;
@@ -309,9 +313,20 @@ public class SdkTests : World
         Texture2D first = picture.texture;
         Assert.NotNull(first);
         Assert.True(Called("u3dToJava_showUrl", "0"));
+        // A picture that can't be fetched ends with an error: nothing is thrown and the last one stays.
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
         Tap("Banner");
+        Thread.Sleep(50);
+        Wait(0.1f);
+        Console.SetOut(console);
+        Assert.DoesNotContain("[Error]", log.ToString());
+        Assert.Same(first, picture.texture);
         Assert.True(Called("u3dToJava_clickUrl", "0"));
         Assert.True(Called("u3dToJava_showUrl", "1"));
+        Tap("Banner");
+        Assert.True(Called("u3dToJava_showUrl", "2"));
         FramesUntil(() => picture.texture != first);
         Assert.NotSame(first, picture.texture);
 

@@ -14,13 +14,16 @@ using Xunit;
 /// </summary>
 public abstract class World
 {
+    static readonly string prefs = Path.Combine(Path.GetTempPath(), "sniper-tests-playerprefs.json");
+
     static World()
     {
-        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "sniper-tests-playerprefs.json"));
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
     }
 
     protected World()
     {
+        File.Delete(prefs);
         EngineHost.Reset();
         Scenes.Register();
     }

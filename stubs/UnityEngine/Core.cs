@@ -62,11 +62,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        // Nothing to close here: the host reads EngineHost.QuitCalled. PlayerPrefs are written, as Unity does.
         public static void Quit()
         {
-            EngineHost.QuitCalled = true;
-            PlayerPrefs.Save();
+            EngineHost.Quit();
         }
     }
 
@@ -170,7 +168,7 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            fetch = url.StartsWith("file://") ? File.ReadAllBytesAsync(new Uri(url).LocalPath) : client.GetByteArrayAsync(url);
+            fetch = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : client.GetByteArrayAsync(url);
         }
 
         public bool isDone

@@ -96,16 +96,19 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        // Destroys every object and clears scenes, time, keys, PlayerPrefs and the Java layer's record.
+        // The game closes, as in Unity: every object is destroyed (each OnDestroy runs), then PlayerPrefs are written.
+        public static void Quit()
+        {
+            QuitCalled = true;
+            DestroyAll();
+            PlayerPrefs.Save();
+        }
+
+        // A new start: destroys every object, clears scenes, time, keys and the Java layer's record;
+        // PlayerPrefs are read again from their file.
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (go.isRoot)
-                {
-                    DestroyNow(go);
-                }
-            }
+            DestroyAll();
             objects.Clear();
             destroyQueue.Clear();
             routines.Clear();
@@ -126,6 +129,17 @@ namespace UnityEngine
             SetScreen(1920, 1080);
             Debug.logger.logEnabled = true;
             JavaLayer.Clear();
+        }
+
+        static void DestroyAll()
+        {
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (go.isRoot)
+                {
+                    DestroyNow(go);
+                }
+            }
         }
 
         static IEnumerable<MonoBehaviour> Behaviours()

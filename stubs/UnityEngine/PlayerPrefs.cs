@@ -123,10 +123,10 @@ namespace UnityEngine
             File.WriteAllText(FilePath, JsonSerializer.Serialize(store));
         }
 
-        // The host's reset: empty, and the file is not read again.
+        // The host's reset: the file is read again at first use.
         internal static void Clear()
         {
-            values = new Dictionary<string, object>();
+            values = null;
         }
     }
 }
