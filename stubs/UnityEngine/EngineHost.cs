@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static string activeScene = "", pendingScene;
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
 
-        public static bool QuitCalled { get; internal set; }
+        public static bool QuitCalled { get; private set; }
 
         public static void RegisterScene(string name, Action builder)
         {
