@@ -170,7 +170,6 @@ public static class Scenes
         Button("Tip", Make("TipPanel", canvas).transform).gameObject.AddComponent<Tip>();
 
         JALRITIA_LoginDayUI login = Make<JALRITIA_LoginDayUI>("LoginDay", canvas);
-        login.IsTest = false;
         login.WaitSeconds = 1;
         login.SignBtn = Button("Sign", login.transform);
         login.signBtn = login.SignBtn;

@@ -83,7 +83,7 @@ public class Equip : MonoBehaviour
         if (_nowEquip != null)
         {
              PlayerPrefs.SetInt("NowTime",(int)_nowEquip._time);
-            PlayerPrefs.SetInt("NowWithStandWind", (int)_nowEquip._withstandWind);
+            PlayerPrefs.SetFloat("NowWithStandWind", _nowEquip._withstandWind);
             // Saved as _id + 1, so scope 0 is stored as 1.
             PlayerPrefs.SetInt("GunSight", _nowEquip._id + 1);
         }
@@ -131,7 +131,7 @@ public class Equip : MonoBehaviour
     //屏息升级
     void TimeUpgrade()
     {
-        if (_gold.Reduce(_nowEquip._timePrice))
+        if (_nowEquip != null && _gold.Reduce(_nowEquip._timePrice))
         {
             _nowEquip._timeLevel++;
             //升级价格增加50-80
@@ -145,7 +145,7 @@ public class Equip : MonoBehaviour
     //抗风升级
     void withstandWindUpgrade()
     {
-        if (_gold.Reduce(_nowEquip._withstandWindPrice))
+        if (_nowEquip != null && _gold.Reduce(_nowEquip._withstandWindPrice))
         {
             _nowEquip._withstandWindLevel++;
             //升级价格增加50-80

@@ -34,7 +34,7 @@ public class EquipProperty : MonoBehaviour
         // Child 0 must be the buy button and child 1 the use button.
         _buyBtn = transform.GetChild(0).gameObject;
         _useBtn = transform.GetChild(1).gameObject;
-        if (_id == 0 && _isBuy == false)
+        if (_id == 0 && _isBuy == false && PlayerPrefs.GetInt("EquipBuy" + _id) != 1)
         {
             Buy();
         }
@@ -51,13 +51,13 @@ public class EquipProperty : MonoBehaviour
         Init();
     }
     /// <summary>
-    /// Scope 1 is given for free once the Day2 key exists, and this runs every time the object is
-    /// enabled.
+    /// Scope 1 is given for free once the Day2 key exists, on the first enable while it is not yet
+    /// bought.
     /// </summary>
     void OnEnable()
     {
         //父物体启用就会调用
-        if (_id == 1&&PlayerPrefs.HasKey("Day2"))
+        if (_id == 1&&PlayerPrefs.HasKey("Day2") && !_isBuy)
         {
             _isBuy = true;
             _buyBtn.SetActive(false);

@@ -54,6 +54,7 @@ public class HitAHint : MonoBehaviour
     {
         //一条协程没有动画够KILL让协程全部停止.发射子弹如果击中头部则会开启特效,两条协程出现时会发生冲突
         StopAllCoroutines();
+        KillTweens();
         //部署数据
         Init();
         _content = new string[3];
@@ -68,6 +69,7 @@ public class HitAHint : MonoBehaviour
     public void HitTheBody()
     {
         StopAllCoroutines();
+        KillTweens();
         //部署数据
         Init();
         _content = new string[3];
@@ -76,6 +78,18 @@ public class HitAHint : MonoBehaviour
         _content[2] = "基础加分";
         ReadIn(3);
         StartCoroutine(Wait());
+    }
+
+    //停止上一次横条的动画，免得它们的回调重置新的横条
+    void KillTweens()
+    {
+        for (int i = 0; i < _tips.Length; i++)
+        {
+            _tips[i].transform.parent.DOKill();
+            _tips[i].transform.parent.gameObject.GetComponent<Image>().DOKill();
+            _tips[i].DOKill();
+            _getScore[i].DOKill();
+        }
     }
 
     //从左往右移动

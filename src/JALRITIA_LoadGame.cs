@@ -62,7 +62,7 @@ public class JALRITIA_LoadGame : MonoBehaviour
 		if (curProgressVaule < toProgress)
 			curProgressVaule += 1;
 
-		slider.value = toProgress;
+		slider.value = curProgressVaule;
 
 		// Activation also waits for GalveLia.Instance.isInit.
 		if (curProgressVaule == 100 && GalveLia.Instance.isInit)

@@ -23,7 +23,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
 
     [HeaderAttribute("测试开关")]
     [TooltipAttribute("勾选之后会根据以下的两个参数设定签到的状态")]
-    public bool IsTest = true;            //控制设定签到天数的开关
+    public bool IsTest = false;           //控制设定签到天数的开关
     [HeaderAttribute("测试-已经签到次数")]
     [TooltipAttribute("默认为0，不可超过7")]
     [Range(0, 7)]

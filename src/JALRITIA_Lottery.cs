@@ -112,8 +112,14 @@ public class JALRITIA_Lottery : MonoBehaviour
     /// </summary>
     private void BeginLotteryBtnClick()
     {
+        // 抽奖中再点无效，每次抽奖从头计时
+        if (isBegin)
+        {
+            return;
+        }
         Debug.LogError(TAG + "这里需要调用支付");
         isBegin = true;
+        nowTime = 0;
         StartCoroutine(ShowItem());
     }
 

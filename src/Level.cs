@@ -97,7 +97,7 @@ public class Level : MonoBehaviour
 
         }
 
-        // Page 1 shows indices 0 to 9; any other page shows index 9 onward.
+        // Page 1 shows indices 0 to 9; any other page shows index 10 onward.
         if (num == 1)
         {
             for (int n = 0; n < _level.Length; n++)
@@ -119,7 +119,7 @@ public class Level : MonoBehaviour
         {
             for (int n = 0; n < _level.Length; n++)
             {
-                if (n < 9)
+                if (n < 10)
                 {
                     _level[n].gameObject.transform.parent.gameObject.SetActive(false);
                     continue;

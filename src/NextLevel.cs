@@ -103,8 +103,8 @@ public class NextLevel : MonoBehaviour
     private IEnumerator Star()
     {
         // Star tweens start half a tween apart, and with three stars index 2 appears before index
-        // 1. The buttons show when the last star starts, not when it lands. Any count other than 2
-        // or 3, including 0, shows one star.
+        // 1. The buttons show when the last star starts, not when it lands. One star shows one
+        // star, and 0 shows none.
         if(_starNum==3)
         {
             DisStar(_star[0]);
@@ -125,7 +125,10 @@ public class NextLevel : MonoBehaviour
         }
         else
         {
-            DisStar(_star[0]);
+            if (_starNum > 0)
+            {
+                DisStar(_star[0]);
+            }
             yield return new WaitForSeconds(time / 2);
             _next.gameObject.SetActive(true);
             _menu.gameObject.SetActive(true);
@@ -195,12 +198,12 @@ public class NextLevel : MonoBehaviour
             //实时(忽略时停0影响)
             yield return new WaitForSecondsRealtime(0.02f);
         } while (now < num);
-        do
+        while (expnow < expnum)
         {
             expnow++;
             _addExp.text = "+" + expnow.ToString();
             //实时(忽略时停0影响)
             yield return new WaitForSecondsRealtime(0.02f);
-        } while (expnow < expnum);
+        }
     }
 }

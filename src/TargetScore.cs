@@ -135,7 +135,11 @@ public class TargetScore : MonoBehaviour
     /// </summary>
     public void DisStar()
     {
-        StartCoroutine(Wait());
+        //已经在结算就不再结算
+        if (isClose)
+        {
+            StartCoroutine(Wait());
+        }
 
     }
     private IEnumerator Wait()

@@ -67,6 +67,17 @@ public class LevelTests : World
     }
 
     [Fact]
+    public void ThirdStarAndLastBulletOpenTheResultOnce()
+    {
+        PlayLevelOne();
+        Find<Score>("Score")._toNumber = 2500;
+        Frame();
+        Find<SurplusNum>("Bullets").ReNum(10);
+        Wait(6.5f);
+        Assert.Equal(3, Find<AudioSource>("Voice").played.Count);
+    }
+
+    [Fact]
     public void ResultShowsStarsAddsTheRewardOnceAndSavesTheBest()
     {
         PlayLevelOne();
@@ -159,6 +170,9 @@ public class LevelTests : World
             sum += int.Parse(TextOf("Points" + i).TrimStart('+'));
         }
         Assert.Equal(100, sum);
+        // The first hit's banners are stopped: they don't fade the second hit's.
+        Wait(1.6f);
+        Assert.Equal(1, Find<Text>("Tip0").color.a);
     }
 
     [Fact]

@@ -75,7 +75,8 @@ public class MenuTests : World
 
         Tap("LevelBack");
         Tap("StageTwo");
-        Assert.Null(Find("LevelBtn9"));
+        Assert.Null(Find("LevelBtn10"));
+        Assert.NotNull(Find("LevelBtn11"));
         Assert.NotNull(Find("LevelBtn20"));
         Tap("LevelBtn14");
         LevelNature nature = Find<LevelNature>("Nature");
@@ -133,6 +134,7 @@ public class MenuTests : World
         Globe.nextSceneName = "Main";
         Load("Loading");
         Wait(2);
+        Assert.Equal(0.8f, PlayerPrefs.GetFloat("NowWithStandWind"), 3);
         Tap("Start");
         Tap("EquipBtn");
         Frame();
@@ -157,13 +159,54 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void UpgradeWithTooFewCoinsOpensTheTipAndChangesNothing()
+    public void BoughtScopeZeroIsNotPaidForAgain()
     {
-        PlayerPrefs.SetInt("EquipUse0", 1);
+        EngineHost.RegisterScene("Main", () =>
+        {
+            Scenes.BuildMain();
+            Find<EquipProperty>("Scope0")._price = 50;
+        });
+        PlayerPrefs.SetFloat("Gold", 100);
+        PlayerPrefs.SetInt("EquipBuy0", 1);
         StartGame();
         Tap("Start");
         Tap("EquipBtn");
         Frame();
+        Assert.Equal("100", TextOf("GoldText"));
+    }
+
+    [Fact]
+    public void FreeScopeOneKeepsItsUpgradesWhenThePanelOpensAgain()
+    {
+        PlayerPrefs.SetInt("Day2", 0);
+        PlayerPrefs.SetFloat("TimeLevel1", 0);
+        PlayerPrefs.SetFloat("Gold", 1000);
+        StartGame();
+        Tap("Start");
+        Tap("EquipBtn");
+        Frame();
+        Tap("Scope1Use");
+        Tap("TimeUp");
+        Tap("EquipBack");
+        Tap("EquipBtn");
+        Tap("TimeUp");
+        Assert.Equal("Lv.2", TextOf("TimeLv"));
+    }
+
+    [Fact]
+    public void UpgradeWithNoScopeInUseOrTooFewCoinsChangesNothing()
+    {
+        StartGame();
+        Tap("Start");
+        Tap("EquipBtn");
+        Frame();
+        Assert.DoesNotContain("[Error]", Logged(() =>
+        {
+            Tap("TimeUp");
+            Tap("WindUp");
+        }));
+        Assert.Null(Find("Tip"));
+        Tap("Scope0Use");
         Assert.Equal("100", TextOf("TimePrice"));
         Tap("TimeUp");
         Assert.NotNull(Find("Tip"));

@@ -245,6 +245,7 @@ public class SdkTests : World
         Assert.Equal("Draw one", TextOf("Explain"));
         Assert.Null(Find("Hint"));
         Tap("Draw");
+        Tap("Draw");
         Assert.NotNull(Find<Image>("Item").sprite);
         Wait(1.5f);
         Tap("Back");
@@ -253,6 +254,13 @@ public class SdkTests : World
         Assert.NotNull(Find("Lottery"));
         Wait(1);
         Assert.StartsWith("You got ", TextOf("HintText"));
+        // A second draw flashes for the whole time again.
+        Tap("Draw");
+        Wait(1.5f);
+        Tap("Back");
+        Frame();
+        Assert.NotNull(Find("Lottery"));
+        Wait(1);
         Tap("Claim");
         Frame();
         Assert.Null(Find("Lottery"));
@@ -314,14 +322,12 @@ public class SdkTests : World
         Assert.NotNull(first);
         Assert.True(Called("u3dToJava_showUrl", "0"));
         // A picture that can't be fetched ends with an error: nothing is thrown and the last one stays.
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        Tap("Banner");
-        Thread.Sleep(50);
-        Wait(0.1f);
-        Console.SetOut(console);
-        Assert.DoesNotContain("[Error]", log.ToString());
+        Assert.DoesNotContain("[Error]", Logged(() =>
+        {
+            Tap("Banner");
+            Thread.Sleep(50);
+            Wait(0.1f);
+        }));
         Assert.Same(first, picture.texture);
         Assert.True(Called("u3dToJava_clickUrl", "0"));
         Assert.True(Called("u3dToJava_showUrl", "1"));

@@ -53,6 +53,17 @@ public abstract class World
         return GameObject.Find(name).GetComponent<T>();
     }
 
+    // What the game logs while the action runs.
+    protected static string Logged(Action action)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        action();
+        Console.SetOut(console);
+        return log.ToString();
+    }
+
     protected static string TextOf(string name)
     {
         return Find<Text>(name).text;

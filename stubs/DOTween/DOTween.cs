@@ -139,7 +139,7 @@ namespace DG.Tweening
             return from + (to - from) * p;
         }
 
-        public static void DOKill(this Transform target, bool complete = false)
+        public static void DOKill(this Component target, bool complete = false)
         {
             DOTweenComponent.Kill(target);
         }
