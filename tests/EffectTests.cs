@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 29: the effects, on the objects of a teaching level.
+// The effects, on the objects of a teaching level.
 public class EffectTests : World
 {
     [Fact]

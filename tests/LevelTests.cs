@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12-19: a level's objects, reached from the menu as the game reaches them. The tests play
+// A level's objects, reached from the menu as the game reaches them. The tests play
 // only what this project does not hold: the gun's hits and a finger on the joystick.
 public class LevelTests : World
 {

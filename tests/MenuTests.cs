@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-11: the menu scenes of the example, tapped as a finger would.
+// The menu scenes of the example, tapped as a finger would.
 public class MenuTests : World
 {
     [Fact]

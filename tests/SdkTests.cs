@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 20-28: the gift and billing SDK on the example's first scene, whose Java layer is the
+// The gift and billing SDK on the example's first scene, whose Java layer is the
 // stand-in; a test plays that layer's other answers through SendMessage.
 public class SdkTests : World
 {
