@@ -18,7 +18,7 @@ public class NextLevel : MonoBehaviour
 
     public Text _addExp;
     public int _levelNum;
-    SelectLevel _natrue;
+    SelectLevel _selectLevel;
     public GameObject[] _star;
     public int _starNum;
     public float time;
@@ -37,7 +37,7 @@ public class NextLevel : MonoBehaviour
         // throws here.
         m_Audio = GameObject.Find("Player").transform.GetChild(0).transform.GetChild(2).GetComponent<AudioSource>();
         m_img = GetComponent<RectTransform>();
-        _natrue = GetComponent<SelectLevel>();
+        _selectLevel = GetComponent<SelectLevel>();
         _next.onClick.AddListener(Next);
         _menu.onClick.AddListener(Menu);
         _next.gameObject.SetActive(false);
@@ -93,7 +93,7 @@ public class NextLevel : MonoBehaviour
     }
     private void Next()
     {
-        _natrue.Load(_levelNum);
+        _selectLevel.Load(_levelNum);
     }
     private void Menu()
     {

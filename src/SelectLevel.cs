@@ -17,14 +17,14 @@ public class SelectLevel : MonoBehaviour
     // 3分数
     private float _threeScore;
 
-    LevelNature _natrue;
+    LevelNature _nature;
     void Start()
     {
         // A Nature object is only looked up outside TeachingLevel, and Load relies on the one
         // found here.
         if (SceneManager.GetActiveScene().name != "TeachingLevel")
         {
-            _natrue = GameObject.Find("Nature").GetComponent<LevelNature>();
+            _nature = GameObject.Find("Nature").GetComponent<LevelNature>();
         }
         if (_m_Button != null)
         {
@@ -59,87 +59,87 @@ public class SelectLevel : MonoBehaviour
         {
             case 0:
                 Name(num);
-                _natrue.LoadLevel(num, 0, 0, 0);
+                _nature.LoadLevel(num, 0, 0, 0);
                 break;
             case 1:
                 Name(num);
-                _natrue.LoadLevel(num, 800, 1200, 2500);
+                _nature.LoadLevel(num, 800, 1200, 2500);
                 break;
             case 2:
                 Name(num);
-                _natrue.LoadLevel(num, 800, 1500, 2700);
+                _nature.LoadLevel(num, 800, 1500, 2700);
                 break;
             case 3:
                 Name(num);
-                _natrue.LoadLevel(num, 1000, 1600, 2800);
+                _nature.LoadLevel(num, 1000, 1600, 2800);
                 break;
             case 4:
                 Name(num);
-                _natrue.LoadLevel(num, 1000, 1600, 2800);
+                _nature.LoadLevel(num, 1000, 1600, 2800);
                 break;
             case 5:
                 Name(num);
-                _natrue.LoadLevel(num, 1200, 1800, 2800);
+                _nature.LoadLevel(num, 1200, 1800, 2800);
                 break;
             case 6:
                 Name(num);
-                _natrue.LoadLevel(num, 1300, 1800, 2800);
+                _nature.LoadLevel(num, 1300, 1800, 2800);
                 break;
             case 7:
                 Name(num);
-                _natrue.LoadLevel(num, 1400, 1850, 2950);
+                _nature.LoadLevel(num, 1400, 1850, 2950);
                 break;
             case 8:
                 Name(num);
-                _natrue.LoadLevel(num, 1450, 1850, 2950);
+                _nature.LoadLevel(num, 1450, 1850, 2950);
                 break;
             case 9:
                 Name(num);
-                _natrue.LoadLevel(num, 1500, 1900, 3000);
+                _nature.LoadLevel(num, 1500, 1900, 3000);
                 break;
             case 10:
                 Name(num);
-                _natrue.LoadLevel(num, 1600, 1900, 3000);
+                _nature.LoadLevel(num, 1600, 1900, 3000);
                 break;
             case 11:
                 Name(num);
-                _natrue.LoadLevel(num, 1600, 1950, 3050);
+                _nature.LoadLevel(num, 1600, 1950, 3050);
                 break;
             case 12:
                 Name(num);
-                _natrue.LoadLevel(num, 1600, 2000, 3100);
+                _nature.LoadLevel(num, 1600, 2000, 3100);
                 break;
             case 13:
                 Name(num);
-                _natrue.LoadLevel(num, 1700, 2150, 3300);
+                _nature.LoadLevel(num, 1700, 2150, 3300);
                 break;
             case 14:
                 Name(num);
-                _natrue.LoadLevel(num, 1750, 2250, 3350);
+                _nature.LoadLevel(num, 1750, 2250, 3350);
                 break;
             case 15:
                 Name(num);
-                _natrue.LoadLevel(num, 1750, 2300, 3400);
+                _nature.LoadLevel(num, 1750, 2300, 3400);
                 break;
             case 16:
                 Name(num);
-                _natrue.LoadLevel(num, 1800, 2400, 3450);
+                _nature.LoadLevel(num, 1800, 2400, 3450);
                 break;
             case 17:
                 Name(num);
-                _natrue.LoadLevel(num, 1900, 1950, 3050);
+                _nature.LoadLevel(num, 1900, 1950, 3050);
                 break;
             case 18:
                 Name(num);
-                _natrue.LoadLevel(num, 2000, 2600, 3600);
+                _nature.LoadLevel(num, 2000, 2600, 3600);
                 break;
             case 19:
                 Name(num);
-                _natrue.LoadLevel(num, 2000, 2650, 3600);
+                _nature.LoadLevel(num, 2000, 2650, 3600);
                 break;
             case 20:
                 Name(num);
-                _natrue.LoadLevel(num, 2000, 2800, 4000);
+                _nature.LoadLevel(num, 2000, 2800, 4000);
                 break;
         }
     }
@@ -152,11 +152,11 @@ public class SelectLevel : MonoBehaviour
         // The name is padded to two digits, so 7 becomes "Level07" and 12 becomes "Level12".
         if (num < 10)
         {
-            _natrue.Name("Level0" + num, num);
+            _nature.Name("Level0" + num, num);
         }
         else
         {
-            _natrue.Name("Level" + num, num);
+            _nature.Name("Level" + num, num);
         }
     }
 }

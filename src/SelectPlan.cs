@@ -33,11 +33,11 @@ public class SelectPlan : MonoBehaviour
     public Sprite[] _honorLock;
 
 
-    private LevelNature _natrue;
+    private LevelNature _nature;
     void Awake()
     {
 
-        _natrue = GameObject.Find("Nature").GetComponent<LevelNature>();
+        _nature = GameObject.Find("Nature").GetComponent<LevelNature>();
         _setting.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             EventCenter.Broadcast(M_EventType.Setting);
@@ -95,7 +95,7 @@ public class SelectPlan : MonoBehaviour
     private void Teach()
     {
         // The teaching level loads with zero thresholds, the same as SelectLevel index 0.
-        _natrue.LoadLevel(0, 0, 0, 0);
+        _nature.LoadLevel(0, 0, 0, 0);
     }
     private void Honor()
     {
