@@ -16,7 +16,7 @@ public class JALRITIA_LoadGame : MonoBehaviour
 
 
 	AsyncOperation async_operation;
-	int curProgressVaule = 0;
+	int curProgressValue = 0;
 
 	string TAG = "JALRITIA_LoadGame: ";
 
@@ -57,15 +57,15 @@ public class JALRITIA_LoadGame : MonoBehaviour
 			toProgress = 100;
 		
 
-		// curProgressVaule climbs by one per frame, so activation waits at least 100 frames even
+		// curProgressValue climbs by one per frame, so activation waits at least 100 frames even
 		// when loading is quicker.
-		if (curProgressVaule < toProgress)
-			curProgressVaule += 1;
+		if (curProgressValue < toProgress)
+			curProgressValue += 1;
 
-		slider.value = curProgressVaule;
+		slider.value = curProgressValue;
 
 		// Activation also waits for GalveLia.Instance.isInit.
-		if (curProgressVaule == 100 && GalveLia.Instance.isInit)
+		if (curProgressValue == 100 && GalveLia.Instance.isInit)
 		{
 			async_operation.allowSceneActivation = true;
 		}
