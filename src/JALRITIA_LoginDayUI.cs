@@ -199,7 +199,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         // DayOfWeek gives Sunday as 0. Mapping it to 7 makes Monday day 1: Sunday steps back 6
         // days and Wednesday (3) steps back 2.
         int weeknow = Convert.ToInt32(t.DayOfWeek);     //今天是本周的第几天 周日作为第一天
-        weeknow = (weeknow == 00) ? 7 : weeknow;           //可以计算这天是第几天以后 有多少天
+        weeknow = (t.DayOfWeek == DayOfWeek.Sunday) ? 7 : weeknow;           //可以计算这天是第几天以后 有多少天
         return t.AddDays(1 - weeknow);
     }
 

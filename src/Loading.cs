@@ -50,7 +50,7 @@ public class Loading : MonoBehaviour
         }
         loadingText.text = curProgressValue + "%";
         progressBar.fillAmount = curProgressValue / 100f;
-        if (curProgressValue == 100)
+        if (curProgressValue == targetProgressValue)
         {
             operation.allowSceneActivation = true;
         }

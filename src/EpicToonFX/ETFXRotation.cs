@@ -24,9 +24,8 @@ namespace EpicToonFX
 		void Update()
 		{
 			//local
-			if (rotateSpace==0)
+			if (rotateSpace == spaceEnum.Local)
 			{
-				// A rotateSpace of 0 is Local, so this turns around the object's own axes.
 				transform.Rotate (rotateVector * Time.deltaTime);
 			}       
 			if (rotateSpace == spaceEnum.World)
