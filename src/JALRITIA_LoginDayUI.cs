@@ -81,7 +81,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         }
         Debug.Log(TAG + " today is " + today + " And beforDay is " + beforDay);
 
-        //3.判断是否是第二天显示  是 就显示  不是 就隐藏
+        //判断是否是第二天显示  是 就显示  不是 就隐藏
         gameObject.SetActive(!IsOneDay(today, beforDay));
 
         if (!PlayerPrefs.HasKey(SignNumPrefs))
