@@ -36,9 +36,9 @@ public class JALRITIA_IconNotice : MonoBehaviour
     {
         // The icon is removed, and its flag at index type cleared, only when the manager reports
         // the notice shown.
-        if (JALRITIA_Instance<NoticeManager>.Instance.ShowNotice(type))
+        if (NoticeManager.Instance.ShowNotice(type))
         {
-            JALRITIA_Instance<NoticeManager>.Instance.isShowIconNotice[type] = false;
+            NoticeManager.Instance.isShowIconNotice[type] = false;
             CloseIconNotice();
         }
     }

@@ -46,9 +46,9 @@ public static class JALRITIA_Manager
             Debug.Log("礼包参数为 0，不显示礼包");
             return false;
         }
-        if (GetMainCanvas() && JALRITIA_Instance<NoticeManager>.Instance.isCanShow)
+        if (GetMainCanvas() && NoticeManager.Instance.isCanShow)
         {
-            return JALRITIA_Instance<NoticeManager>.Instance.ShowNotice(type);
+            return NoticeManager.Instance.ShowNotice(type);
         }
         return false;
     }
@@ -60,13 +60,13 @@ public static class JALRITIA_Manager
     {
         if(GetMainCanvas())
         {
-            JALRITIA_Instance<PopManager>.Instance.ShowPop(str, MainCanvas);
+            PopManager.Instance.ShowPop(str, MainCanvas);
         }
     }
     public static void InitManager()
     {
-        JALRITIA_Instance<NoticeManager>.Instance.Init();
-        JALRITIA_Instance<PopManager>.Instance.Init();
+        NoticeManager.Instance.Init();
+        PopManager.Instance.Init();
     }
 
 }

@@ -94,9 +94,9 @@ public class NoticeHUD : MonoBehaviour
 
     void OnCloseClick()
     {
-        if (JALRITIA_Instance<NoticeManager>.Instance != null)
+        if (NoticeManager.Instance != null)
         {
-            JALRITIA_Instance<NoticeManager>.Instance.AddIconNotice(type);
+            NoticeManager.Instance.AddIconNotice(type);
         }
         CloseNotice();
     }

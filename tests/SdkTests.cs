@@ -119,7 +119,7 @@ public class SdkTests : World
         Frame();
         Assert.Null(Find("IconNotice(Clone)"));
         Assert.NotNull(Find("Notice1(Clone)"));
-        Assert.DoesNotContain(true, JALRITIA_Instance<NoticeManager>.Instance.isShowIconNotice);
+        Assert.DoesNotContain(true, NoticeManager.Instance.isShowIconNotice);
         Tap("Notice1Buy");
         Wait(0.1f);
         Assert.True(Called("u3dToJava_msg", "1"));
@@ -134,7 +134,7 @@ public class SdkTests : World
     {
         StartSdk();
         Sdk.SendMessage("javaToU3d_isShowNotice", "1");
-        NoticeManager notices = JALRITIA_Instance<NoticeManager>.Instance;
+        NoticeManager notices = NoticeManager.Instance;
         for (int i = 0; i < notices.TodayCount; i++)
         {
             Assert.True(notices.ShowNotice(1));
@@ -345,7 +345,7 @@ public class SdkTests : World
     public void FirstCopiesStayLaterCopiesGoAndPanelsShowAndHide()
     {
         StartGame();
-        PopManager pops = JALRITIA_Instance<PopManager>.Instance;
+        PopManager pops = PopManager.Instance;
         Load(Scenes.First);
         Frame();
         Assert.Same(pops, Assert.Single(UnityEngine.Object.FindObjectsOfType<PopManager>()));
