@@ -144,43 +144,43 @@ public class NextLevel : MonoBehaviour
         {
             //0星
             case 0:
-                int ranOneAddGold = Random.Range(1, 12);
-                int _randomOneAddExp = Random.Range(0, 10);
+                int zeroStarGold = Random.Range(1, 12);
+                int zeroStarExp = Random.Range(0, 10);
                 //添加金币
-                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(ranOneAddGold);
+                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(zeroStarGold);
                 //添加经验
-                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(_randomOneAddExp);
-                StartCoroutine(DisGold(ranOneAddGold,_nowAddGold,_randomOneAddExp,_nowAddExp));
+                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(zeroStarExp);
+                StartCoroutine(DisGold(zeroStarGold,_nowAddGold,zeroStarExp,_nowAddExp));
             break;
             //1星
             case 1:
-                int ranTwoAddGold = Random.Range(20, 50);
-                int _randomTwoAddExp = Random.Range(12, 40);
+                int oneStarGold = Random.Range(20, 50);
+                int oneStarExp = Random.Range(12, 40);
                 //添加金币
-                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(ranTwoAddGold);
+                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(oneStarGold);
                 //添加经验
-                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(_randomTwoAddExp);
-                StartCoroutine(DisGold(ranTwoAddGold, _nowAddGold, _randomTwoAddExp, _nowAddExp));
+                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(oneStarExp);
+                StartCoroutine(DisGold(oneStarGold, _nowAddGold, oneStarExp, _nowAddExp));
                 break;
             //2星
             case 2:
-                int ranThrAddGold = Random.Range(70, 85);
-                int _randomThrAddExp = Random.Range(30, 50);
+                int twoStarGold = Random.Range(70, 85);
+                int twoStarExp = Random.Range(30, 50);
                 //添加金币
-                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(ranThrAddGold);
+                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(twoStarGold);
                 //添加经验
-                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(_randomThrAddExp);
-                StartCoroutine(DisGold(ranThrAddGold, _nowAddGold, _randomThrAddExp, _nowAddExp));
+                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(twoStarExp);
+                StartCoroutine(DisGold(twoStarGold, _nowAddGold, twoStarExp, _nowAddExp));
                 break;
             //3星
             case 3:
-                int ranFlsAddGold = Random.Range(90, 110);
-                int _randomFlsAddExp = Random.Range(45, 70);
+                int threeStarGold = Random.Range(90, 110);
+                int threeStarExp = Random.Range(45, 70);
                 //添加金币
-                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(ranFlsAddGold);
+                GameObject.Find("GoldPlaying").GetComponent<GoldData>().Add(threeStarGold);
                 //添加经验
-                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(_randomFlsAddExp);
-                StartCoroutine(DisGold(ranFlsAddGold, _nowAddGold, _randomFlsAddExp, _nowAddExp));
+                GameObject.Find("LevelPlaying").GetComponent<PlayerLevel>().AddExp(threeStarExp);
+                StartCoroutine(DisGold(threeStarGold, _nowAddGold, threeStarExp, _nowAddExp));
                 break;
         }
     }
