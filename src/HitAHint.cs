@@ -93,14 +93,14 @@ public class HitAHint : MonoBehaviour
     }
 
     //从左往右移动
-    void DoMoveX(int i, int sencond)
+    void DoMoveX(int i, int seconds)
     {
-        _tips[i].transform.parent.gameObject.GetComponent<RectTransform>().DOAnchorPosX(0, sencond).SetEase(Ease.OutCirc).OnComplete(() =>
+        _tips[i].transform.parent.gameObject.GetComponent<RectTransform>().DOAnchorPosX(0, seconds).SetEase(Ease.OutCirc).OnComplete(() =>
         {
-            _tips[i].transform.parent.gameObject.GetComponent<RectTransform>().DOAnchorPosX(100, sencond);
-            _getScore[i].DOFade(0, sencond);
-            _tips[i].transform.parent.gameObject.GetComponent<Image>().DOFade(0, sencond).OnComplete(() => { Init(); });
-            _tips[i].DOFade(0, sencond).OnComplete(() => { Init(); });
+            _tips[i].transform.parent.gameObject.GetComponent<RectTransform>().DOAnchorPosX(100, seconds);
+            _getScore[i].DOFade(0, seconds);
+            _tips[i].transform.parent.gameObject.GetComponent<Image>().DOFade(0, seconds).OnComplete(() => { Init(); });
+            _tips[i].DOFade(0, seconds).OnComplete(() => { Init(); });
         });
 
     }
@@ -147,17 +147,17 @@ public class HitAHint : MonoBehaviour
     }
 
     //进行得分记录
-    void ScoreRecord(int Score)
+    void ScoreRecord(int score)
     {
-        Debug.Log(Score);
+        Debug.Log(score);
 
-        int oneRandom = Random.Range(0, Score + 1);
-        Score -= oneRandom;
+        int oneRandom = Random.Range(0, score + 1);
+        score -= oneRandom;
 
-        int twoRandom = Random.Range(0, Score + 1);
-        Score -= twoRandom;
+        int twoRandom = Random.Range(0, score + 1);
+        score -= twoRandom;
 
-        int threeRandom = Score;
+        int threeRandom = score;
 
         _getScore[0].text = "+" + oneRandom;
         _getScore[1].text = "+" + twoRandom;

@@ -13,12 +13,12 @@ public class Magnify : MonoBehaviour
         for (int i = 0; i < btn_Magnify.Length; i++)
         {
             // Zoom levels start at 1, so button i sets magnify i + 1.
-            int itemp = i+1;
-            Button Obj = btn_Magnify[i];
-            //引発此处的Obj必须会使用栈概念，但是事实会使用最后的。
+            int magnifyNum = i+1;
+            Button btn = btn_Magnify[i];
+            //引発此处的btn必须会使用栈概念，但是事实会使用最后的。
             //困此参数需要单独写一个方法之后再在事件里面调这个方法。
             //让其也成为局部变量，引发栈机制。
-            btn_Magnify[i].onClick.AddListener(() => { MagnifyNum(itemp, Obj); });
+            btn_Magnify[i].onClick.AddListener(() => { MagnifyNum(magnifyNum, btn); });
 
         }
 
@@ -27,12 +27,12 @@ public class Magnify : MonoBehaviour
     /// <summary>
     /// Sets the zoom and disables only the chosen button, so it appears selected.
     /// </summary>
-    void MagnifyNum(int Num, Button Obj)
+    void MagnifyNum(int num, Button btn)
     {
-        Gun.magnify = Num;
+        Gun.magnify = num;
         for (int i = 0; i < btn_Magnify.Length; i++)
         {
-            if (btn_Magnify[i] != Obj)
+            if (btn_Magnify[i] != btn)
             {
                 btn_Magnify[i].interactable = true;
             }
