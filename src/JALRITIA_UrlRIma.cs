@@ -64,8 +64,7 @@ public class JALRITIA_UrlRIma : MonoBehaviour
 		// On error the previous texture stays in place.
 		if (string.IsNullOrEmpty(www.error))
 		{
-			Texture2D t2d = www.texture;
-			rawImage.texture = t2d;
+			rawImage.texture = www.texture;
 		}
 	}
 }
